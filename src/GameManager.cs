@@ -288,8 +288,8 @@ public class GameManager : MonoBehaviour {
 	// Use either for  winning game or for  loosing game or in pause panel
 	public void replay()
 	{
-		//Removing Dontdestroyonload script reference
-		env.GetComponent<EnvirementDont>().enabled=false;
+		// Destroyed as in home and next: disabling EnvirementDont does not undo DontDestroyOnLoad.
+		Destroy (env);
 
 		// Reloads the current scene by build index.
 		Application.LoadLevel (Application.loadedLevel);

@@ -11,8 +11,9 @@ public class levelSelection : MonoBehaviour {
     {
         get = PlayerPrefs.GetInt("leval");
         // The bound is inclusive, so a saved value of 2 unlocks the first three entries. With
-        // nothing saved this reads 0, so entry 0 is always open.
-        for (int i = 0; i <= get; i ++)
+        // nothing saved this reads 0, so entry 0 is always open. Clearing the last level saves 10,
+        // one past the last entry.
+        for (int i = 0; i <= get && i < locks.Length; i ++)
         {
             locks[i].SetActive(false);
 
