@@ -41,7 +41,6 @@ namespace UnityEngine
         }
 
         public GameObject gameObject => this;
-        public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         // Activating wakes every script that now stands on an active object for the first time.
@@ -247,7 +246,7 @@ namespace UnityEngine
             routines.Add(r);
         }
 
-        public static void Send(object target, string method) =>
+        internal static void Send(object target, string method) =>
             Call(target, target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic), null);
 
         // An exception in a script is printed and the frame goes on.
