@@ -153,7 +153,7 @@ public class GameTests
         Run("call GameManager enemKilled", "call GameManager enemKilled", "wait 3");
         Assert.Equal("2", TextOf("Killed"));
         Assert.False(Shown("Keypad"));
-        KillAll();
+        Run("call GameManager enemKilled", "wait 3");
         Assert.True(Shown("Keypad"));
         Assert.False(Shown("Gameplay"));
     }
