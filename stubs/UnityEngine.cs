@@ -219,7 +219,6 @@ namespace UnityEngine
             Application.loadedLevel = next.Value;
             next = null;
             objects.RemoveAll(o => !objects.Any(k => k.kept && o.Under(k)));
-            routines.RemoveAll(r => !objects.Contains(r.owner.gameObject));
             scenes[Application.loadedLevel].build();
         }
 
