@@ -7,32 +7,32 @@ public class demoScript : MonoBehaviour {
 	public GameObject[] demoThings;
 
 
-	private bool flag =false;
-	private int i;
+	private bool waitingForTap =false;
+	private int step;
 	public Text txtDemo;
 	public GameObject Loading;
 	GameObject env;
 	// Use this for initialization
 	void Start () {
 
-		i=0;
-		flag = false;
+		step=0;
+		waitingForTap = false;
 		env = GameObject.Find("LevelDesignedObjects");
 		txtDemo.text = "Swipe up your left thumb to move";
-		StartCoroutine (Demo (i));
+		StartCoroutine (Demo (step));
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		// Touches only advance once flag is set, after a step's 2 second delay. Taps or a held
-		// touch during the delay are ignored.
+		// Touches only advance once waitingForTap is set, after a step's 2 second delay. Taps or a
+		// held touch during the delay are ignored.
 		if( Input.touchCount > 0 || Input.GetMouseButtonDown (0))
 		{
-			if(flag)
+			if(waitingForTap)
 			{
-				flag =false;
-				i++;
-				StartCoroutine (Demo (i));
+				waitingForTap =false;
+				step++;
+				StartCoroutine (Demo (step));
 			}
 		}
 
@@ -49,7 +49,7 @@ public class demoScript : MonoBehaviour {
 
 			yield return new WaitForSeconds (2f);
 			demoThings[index].SetActive(true);
-			flag=true;
+			waitingForTap=true;
 
 		}
 		if (index == 1) {
@@ -58,21 +58,21 @@ public class demoScript : MonoBehaviour {
 			txtDemo.text = "Swipe on screen to Look Around";
 
 			demoThings[index].SetActive(true);
-			flag=true;
+			waitingForTap=true;
 		}
 		if (index == 2) {
 			yield return new WaitForSeconds (2f);
 			AllFalse();
 			txtDemo.text = "Use this to Run";
 			demoThings[index].SetActive(true);
-			flag=true;
+			waitingForTap=true;
 		}
 		if (index == 3) {
 			yield return new WaitForSeconds (2f);
 			AllFalse();
 			txtDemo.text = "Use this to Zoom";
 			demoThings[index].SetActive(true);
-			flag=true;
+			waitingForTap=true;
 
 		}
 		if (index == 4) {
@@ -80,7 +80,7 @@ public class demoScript : MonoBehaviour {
 			AllFalse();
 			txtDemo.text = "Use this to Fire";
 			demoThings[index].SetActive(true);
-			flag=true;
+			waitingForTap=true;
 		
 		}
 
@@ -89,10 +89,10 @@ public class demoScript : MonoBehaviour {
 			AllFalse();
 			txtDemo.text = "Use this to Change Weapon";
 			demoThings[index].SetActive(true);
-			flag=true;
+			waitingForTap=true;
 		}
 
-		// flag stays false here, so further taps cannot start another step.
+		// waitingForTap stays false here, so further taps cannot start another step.
 		if (index == 6) {
 			yield return new WaitForSeconds (2f);
 			txtDemo.text = "All Set!! Let's Go...";

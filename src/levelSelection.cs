@@ -4,16 +4,16 @@ public class levelSelection : MonoBehaviour {
 
     public GameObject[] locks;
     public GameObject loadingPannel;
-    int get;
+    int lastUnlocked;
 
     // Use this for initialization
     void Start()
     {
-        get = PlayerPrefs.GetInt("leval");
+        lastUnlocked = PlayerPrefs.GetInt("leval");
         // The bound is inclusive, so a saved value of 2 unlocks the first three entries. With
         // nothing saved this reads 0, so entry 0 is always open. Clearing the last level saves 10,
         // one past the last entry.
-        for (int i = 0; i <= get && i < locks.Length; i ++)
+        for (int i = 0; i <= lastUnlocked && i < locks.Length; i ++)
         {
             locks[i].SetActive(false);
 

@@ -6,21 +6,21 @@ public class password : MonoBehaviour {
     public Text passwordtxt;
 	 public string pass ;
     public GameObject cage, cam, controls, passwordPannel, thanks;
-    bool flag;
+    bool unlocked;
     public GameObject[] playerrr;
 
 	// Use this for initialization
 	void Start () {
-        flag = false;
+        unlocked = false;
 	}
 	
 	// Update is called once per frame
 	void Update () {
-        // flag keeps the unlock from repeating on later frames, while the text still equals pass.
-        if (passwordtxt.text == pass && flag == false)
+        // unlocked keeps the unlock from repeating while the text still equals pass.
+        if (passwordtxt.text == pass && unlocked == false)
         {
 
-            flag = true;
+            unlocked = true;
             cage.gameObject.GetComponent<Animator>().enabled = true;
             thanks.SetActive(true);
     
@@ -38,7 +38,7 @@ public class password : MonoBehaviour {
         {
             // A wrong four-character entry is cleared so another try can start. Shorter entries
             // keep growing.
-            if (passwordtxt.text.Length == 4 && passwordtxt.text != pass && flag == false)
+            if (passwordtxt.text.Length == 4 && passwordtxt.text != pass && unlocked == false)
             {
                 passwordtxt.text = string.Empty;
             }
