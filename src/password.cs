@@ -21,7 +21,7 @@ public class password : MonoBehaviour {
         {
 
             unlocked = true;
-            cage.gameObject.GetComponent<Animator>().enabled = true;
+            cage.GetComponent<Animator>().enabled = true;
             thanks.SetActive(true);
     
 
