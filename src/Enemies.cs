@@ -5,24 +5,24 @@ public class Enemies : MonoBehaviour {
 
 	public GameObject[] Enemis;
 	public Text totalEnem;
-	bool kill;
+	bool allKilled;
 	// Use this for initialization
 	void Start () {
 	
-		kill = false;
+		allKilled = false;
 		totalEnem.text = Enemis.Length.ToString ();
 	}
 	
 	// Update is called once per frame
 	void Update () {
 
-		// Fires once, when kills reach the enemy count; kill keeps later frames from raising
+		// Fires once, when kills reach the enemy count; allKilled keeps later frames from raising
 		// EnterPass again.
 		if (Enemis.Length == GameManager.counter)
 		  {
-			if(!kill)
+			if(!allKilled)
 			{
-				kill = true;
+				allKilled = true;
 				GameManager.EnterPass = true;
 			}
 		  
